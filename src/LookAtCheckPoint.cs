@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class LookAtCheckPoint : MonoBehaviour
+{
+    public GameObject target;
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // FindWithTag returns only an active object, so the pointer follows whichever checkpoint
+        // is currently on.
+        target = GameObject.FindWithTag("CheckPoint");
+        gameObject.transform.LookAt(target.transform);
+    }
+}
