@@ -36,7 +36,7 @@ public class bikerTrigger : MonoBehaviour
                 }
                 if (!killcount)
                 {
-                    if (LevelManager._levelManager.levelState == LevelManager.LevelState.Zero)
+                    if (LevelManager._levelManager.levelState == LevelManager.LevelState.Default)
                     {
                         LevelManager._levelManager.civilianCounter++;
                     }

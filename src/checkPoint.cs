@@ -24,8 +24,8 @@ public class checkPoint : MonoBehaviour
 
     void OnTriggerEnter(Collider col)
     {
-        if (LevelManager._levelManager.levelState == LevelManager.LevelState.Zero
-            && LevelManager._levelManager.playerState == LevelManager.PlayerState.Zero
+        if (LevelManager._levelManager.levelState == LevelManager.LevelState.Default
+            && LevelManager._levelManager.playerState == LevelManager.PlayerState.CarDrive
             && col.gameObject.transform.root.tag == "Driving")
         {
             playerTriggered = true;
@@ -35,7 +35,7 @@ public class checkPoint : MonoBehaviour
             print("Game Object Find" + col.gameObject.transform.root.gameObject.name);
 
         }
-        else if (LevelManager._levelManager.levelState == LevelManager.LevelState.Zero && LevelManager._levelManager.playerState == LevelManager.PlayerState.BikeDrive
+        else if (LevelManager._levelManager.levelState == LevelManager.LevelState.Default && LevelManager._levelManager.playerState == LevelManager.PlayerState.BikeDrive
             && col.gameObject.transform.root.tag == "Biker")
         {
            
@@ -46,7 +46,7 @@ public class checkPoint : MonoBehaviour
             
 
         }
-        else if (LevelManager._levelManager.levelState == LevelManager.LevelState.Zero && LevelManager._levelManager.playerState == LevelManager.PlayerState.Walk
+        else if (LevelManager._levelManager.levelState == LevelManager.LevelState.Default && LevelManager._levelManager.playerState == LevelManager.PlayerState.Walk
               && col.gameObject.transform.root.tag == "Player")
         {
             LevelManager._levelManager.pickACar.SetActive(true);
@@ -73,7 +73,7 @@ public class checkPoint : MonoBehaviour
 
         }
         else if((LevelManager._levelManager.levelState == LevelManager.LevelState.Start || LevelManager._levelManager.levelState == LevelManager.LevelState.RampageStart)
-            && LevelManager._levelManager.playerState == LevelManager.PlayerState.Zero 
+            && LevelManager._levelManager.playerState == LevelManager.PlayerState.CarDrive 
               && col.gameObject.transform.root.tag == "Driving")
         {
             LevelManager._levelManager.completeSelectedMission.SetActive(true);
@@ -93,7 +93,7 @@ public class checkPoint : MonoBehaviour
 
     void OnCollisionEnter(Collision col)
     {
-        if (LevelManager._levelManager.levelState == LevelManager.LevelState.Zero
+        if (LevelManager._levelManager.levelState == LevelManager.LevelState.Default
          && LevelManager._levelManager.playerState == LevelManager.PlayerState.Walk
             && col.gameObject.tag == "Player")
         {
@@ -101,7 +101,7 @@ public class checkPoint : MonoBehaviour
 
             GetComponentInParent<LevelManager>().levelObjNo = levelno;
         }
-        else if (LevelManager._levelManager.levelState == LevelManager.LevelState.Zero 
+        else if (LevelManager._levelManager.levelState == LevelManager.LevelState.Default 
             && LevelManager._levelManager.playerState == LevelManager.PlayerState.BikeDrive 
             && col.gameObject.tag == "Biker")
         {
@@ -109,8 +109,8 @@ public class checkPoint : MonoBehaviour
             print("Please Left Bike to Start Mission");
             Invoke("Deactivator", 3f);
         }
-        else if (LevelManager._levelManager.levelState == LevelManager.LevelState.Zero 
-            && LevelManager._levelManager.playerState == LevelManager.PlayerState.Zero 
+        else if (LevelManager._levelManager.levelState == LevelManager.LevelState.Default 
+            && LevelManager._levelManager.playerState == LevelManager.PlayerState.CarDrive 
             && col.gameObject.tag == "Driving")
         {
             LevelManager._levelManager.leftCar.SetActive(true);
@@ -126,7 +126,7 @@ public class checkPoint : MonoBehaviour
             Invoke("Deactivator", 3f);
         }
         else if ((LevelManager._levelManager.levelState == LevelManager.LevelState.Start || LevelManager._levelManager.levelState == LevelManager.LevelState.RampageStart)
-            && LevelManager._levelManager.playerState == LevelManager.PlayerState.Zero 
+            && LevelManager._levelManager.playerState == LevelManager.PlayerState.CarDrive 
             && col.gameObject.transform.root.tag == "Driving")
         {
             LevelManager._levelManager.completeSelectedMission.SetActive(true);
@@ -158,7 +158,7 @@ public class checkPoint : MonoBehaviour
     {
 
         if (playerTriggered && SliderImage.fillAmount <= 1 && levelno == 1 &&
-            LevelManager._levelManager.playerState == LevelManager.PlayerState.Zero)
+            LevelManager._levelManager.playerState == LevelManager.PlayerState.CarDrive)
         {
             SliderImage.fillAmount += Time.deltaTime;
 
@@ -208,7 +208,7 @@ public class checkPoint : MonoBehaviour
         }
 
         if (playerTriggered && SliderImage.fillAmount <= 1 && levelno == 2 &&
-            LevelManager._levelManager.playerState == LevelManager.PlayerState.Zero)
+            LevelManager._levelManager.playerState == LevelManager.PlayerState.CarDrive)
         {
             SliderImage.fillAmount += Time.deltaTime;
 
@@ -255,7 +255,7 @@ public class checkPoint : MonoBehaviour
         }
 
         if (playerTriggered && SliderImage.fillAmount <= 1 && levelno == 3 &&
-            LevelManager._levelManager.playerState == LevelManager.PlayerState.Zero)
+            LevelManager._levelManager.playerState == LevelManager.PlayerState.CarDrive)
         {
             SliderImage.fillAmount += Time.deltaTime;
 
@@ -301,7 +301,7 @@ public class checkPoint : MonoBehaviour
             }
         }
 
-        if (playerTriggered && SliderImage.fillAmount <= 1 && levelno == 4 && LevelManager._levelManager.playerState == LevelManager.PlayerState.Zero)
+        if (playerTriggered && SliderImage.fillAmount <= 1 && levelno == 4 && LevelManager._levelManager.playerState == LevelManager.PlayerState.CarDrive)
         {
             SliderImage.fillAmount += Time.deltaTime;
 

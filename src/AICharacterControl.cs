@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.AI;
+
+/// <summary>
+/// Person walking the streets. CivilianDamage calls CivilianDeath on every hit once the person is
+/// dead; only the first call stops the person and counts the kill.
+/// </summary>
+public class AICharacterControl : MonoBehaviour
+{
+    bool killcount;
+
+    public void CivilianDeath()
+    {
+        if (killcount)
+        {
+            return;
+        }
+        killcount = true;
+
+        NavMeshAgent agent = GetComponent<NavMeshAgent>();
+        if (agent)
+        {
+            agent.isStopped = true;
+            agent.speed = 0;
+        }
+
+        LevelManager._levelManager.killCounter++;
+        if (LevelManager._levelManager.levelState == LevelManager.LevelState.RampageStart)
+        {
+            LevelManager._levelManager.rampage_Counter++;
+        }
+        else
+        {
+            LevelManager._levelManager.civilianCounter++;
+        }
+    }
+}
