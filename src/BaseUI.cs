@@ -50,7 +50,7 @@ public class BaseUI : MonoBehaviour
             soundController.ButtonSoundPlay();
         }
         Time.timeScale = 1;
-        SceneManager.LoadScene("MainMenu");
+        SceneManager.LoadScene("Main_Menu");
     }
     public void Resume()
     {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Mission start trigger for flying levels. Entering on foot while the level is in Start switches
+/// Mission start trigger for flying levels. Entering on foot in free roam (Default) switches
 /// the level to FlyingMission and the player to Fly. Update then starts the level that matches
 /// levelNo.
 /// </summary>
@@ -15,7 +15,7 @@ public class FlyingMissionScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // The level point starts hidden. Nothing in this class turns it back on.
+        // The level point starts hidden. It is shown when the mission starts.
         levelPoint.SetActive(false);
     }
 
@@ -23,21 +23,22 @@ public class FlyingMissionScript : MonoBehaviour
     {
         print("New Level Trigger");
         // The tag is read from the root object, so any child collider of the player counts.
-        if (col.gameObject.transform.root.tag == "Player" && LevelManager._levelManager.playerState == LevelManager.PlayerState.Walk && LevelManager._levelManager.levelState == LevelManager.LevelState.Start)
+        if (col.gameObject.transform.root.tag == "Player" && LevelManager._levelManager.playerState == LevelManager.PlayerState.Walk && LevelManager._levelManager.levelState == LevelManager.LevelState.Default)
         {
             print("New Level Trigger at 7");
             LevelManager._levelManager.levelState = LevelManager.LevelState.FlyingMission;
             LevelManager._levelManager.playerState = LevelManager.PlayerState.Fly;
             playerTriggered = true;
+            levelPoint.SetActive(true);
 
         }
-        else if (col.gameObject.transform.root.tag == "Driving" && LevelManager._levelManager.playerState == LevelManager.PlayerState.Walk && LevelManager._levelManager.levelState == LevelManager.LevelState.Start)
+        else if (col.gameObject.transform.root.tag == "Driving" && LevelManager._levelManager.playerState == LevelManager.PlayerState.CarDrive && LevelManager._levelManager.levelState == LevelManager.LevelState.Default)
         {
             LevelManager._levelManager.leftCar.SetActive(true);
             Invoke("Deactivator", 3f);
             print("Please Left The Car To Se;lect Mission");
         }
-        else if (col.gameObject.transform.root.tag == "Biker" && LevelManager._levelManager.playerState == LevelManager.PlayerState.BikeDrive && LevelManager._levelManager.levelState == LevelManager.LevelState.Start)
+        else if (col.gameObject.transform.root.tag == "Biker" && LevelManager._levelManager.playerState == LevelManager.PlayerState.BikeDrive && LevelManager._levelManager.levelState == LevelManager.LevelState.Default)
         {
             LevelManager._levelManager.leftBike.SetActive(true);
             Invoke("Deactivator", 3f);

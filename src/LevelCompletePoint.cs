@@ -16,8 +16,8 @@ public class LevelCompletePoint : MonoBehaviour
 
     private void OnTriggerEnter(Collider col)
     {
-        // The driving branch requires the Driving root tag while playerState still reads Walk.
-        if (LevelManager._levelManager.levelState == LevelManager.LevelState.Start && LevelManager._levelManager.playerState == LevelManager.PlayerState.Walk)
+        // The driving branch answers the car: a Driving root while playerState is CarDrive.
+        if (LevelManager._levelManager.levelState == LevelManager.LevelState.Start && LevelManager._levelManager.playerState == LevelManager.PlayerState.CarDrive)
         {
             if (col.gameObject.transform.root.tag == "Driving")
             {

@@ -134,6 +134,10 @@ public class LevelManager : MonoBehaviour
         {
             PlayerPrefs.SetString("BuyAds", "NClicked");
         }
+        if (!PlayerPrefs.HasKey("RemoveAds"))
+        {
+            PlayerPrefs.SetString("RemoveAds", "false");
+        }
     }
 
 

@@ -125,12 +125,12 @@ public class PlayerDamage : MonoBehaviour
             }
         }
 
-        // Death is handled only in Start or RampageStart. Example: 100 health and ten hits of 10
-        // reach 0. In FlyingMission the value keeps dropping below 0 and isDied stays false.
+        // Death is handled in Start, RampageStart or free roam (Default). Example: 100 health and
+        // ten hits of 10 reach 0. In FlyingMission the value keeps dropping below 0 and isDied stays false.
         if (playerHealth <= 0)
         {
             if (LevelManager._levelManager.levelState == LevelManager.LevelState.Start || LevelManager._levelManager.levelState == LevelManager.LevelState.RampageStart ||
-                LevelManager._levelManager.levelState == LevelManager.LevelState.Start)
+                LevelManager._levelManager.levelState == LevelManager.LevelState.Default)
             {
                 // Clamped so health never stays negative after death.
                 playerHealth = 0;

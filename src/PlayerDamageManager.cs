@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds a damage value of 10. Collisions are received but do nothing.
+/// Holds a damage value of 10, dealt to the player that this object strikes.
 /// </summary>
 public class PlayerDamageManager : MonoBehaviour
 {
@@ -14,7 +14,10 @@ public class PlayerDamageManager : MonoBehaviour
 
     private void OnCollisionEnter(Collision col)
     {
-
+        if (col.gameObject.transform.root.tag == "Player")
+        {
+            col.gameObject.transform.root.GetComponent<PlayerDamage>().Damage(dmgAmount);
+        }
     }
 
     // Update is called once per frame

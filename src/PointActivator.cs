@@ -14,7 +14,7 @@ public class PointActivator : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter(Collider col)
     {
-        if(LevelManager._levelManager.levelState == LevelManager.LevelState.Start && LevelManager._levelManager.playerState == LevelManager.PlayerState.Walk)
+        if(LevelManager._levelManager.levelState == LevelManager.LevelState.Start && LevelManager._levelManager.playerState == LevelManager.PlayerState.CarDrive)
         {
             if (col.gameObject.transform.root.tag == "Driving")
             {

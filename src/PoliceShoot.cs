@@ -18,7 +18,7 @@ public class PoliceShoot : MonoBehaviour {
     SoundController sC;
     void Start()
     {
-        cD = FindObjectOfType<CivilianDamage>();
+        cD = GetComponent<CivilianDamage>();
         target = GameObject.Find("pTarget");
         launcher = GetComponentInChildren<UltraRealLauncherBase>();
         agent = GetComponent<NavMeshAgent>();
@@ -36,8 +36,8 @@ public class PoliceShoot : MonoBehaviour {
         {
             if (dist <= 100)
             {
-                // cD is the first CivilianDamage found in the scene, not necessarily this
-                // officer's. The officer stops to shoot only while that health is above 0.
+                // cD is this officer's own CivilianDamage. The officer stops to shoot only while
+                // that health is above 0.
                 if (dist <= 15 && cD.civilianHealth >0)
                 {
                   

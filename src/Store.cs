@@ -20,7 +20,7 @@ public class Store : MonoBehaviour {
 	}
 	public void BackBtnClicked()
 	{
-		if(SceneManager.GetActiveScene().name== "MainMenu")
+		if(SceneManager.GetActiveScene().name== "Main_Menu")
 		{
 			Destroy(gameObject);
 		}

@@ -175,7 +175,7 @@ public class UIManager : MonoBehaviour
         if (istasktimerStart && Constants.GetTotalCash() > 10)
         {
             localtasktimer = 0;
-            Constants.ConsumeTotalCash(-10);
+            Constants.ConsumeTotalCash(10);
 
         }
         else
