@@ -62,6 +62,7 @@ namespace Example
             modes.missionModeAnim = Enumerable.Range(1, 3).Select(i => Tween<TweenPosition>("Mode" + i, canvas)).ToArray();
             modes.storeUI = Prefab(Store("StorePopup", null));
             modes.freeCash = Prefab(Obj("FreeGoldPopup"));
+            modes.moreGames = menu.moreGames;
             Fill(modes);
 
             LevelSelection levels = Obj("LevelSelection", canvas).AddComponent<LevelSelection>();
@@ -113,7 +114,7 @@ namespace Example
                 vs.vehicleBodyList[i].AddComponent<MeshRenderer>();
                 vs.vehicleList[i] = vehicle;
             }
-            vs.ColorList = Enumerable.Range(1, 5).Select(i => Obj("Colour" + i, panel)).ToArray();
+            vs.ColorList = Enumerable.Range(1, 5).Select(i => Obj("ColourButton" + i, panel)).ToArray();
             foreach (GameObject colour in vs.ColorList) colour.AddComponent<Button>();
             vs.vehicle_LowerLockList = new GameObject[5];
             vs.ColorBtnList = new GameObject[5];
@@ -325,6 +326,8 @@ namespace Example
             PlayerController pc = car.AddComponent<PlayerController>();
             pc.gateList = new[] { Tween<TweenPosition>("Gate1Door"), Tween<TweenPosition>("Gate2Door") };
             pc.trafficGateList = new[] { Tween<TweenRotation>("Gate1Barrier"), Tween<TweenRotation>("Gate2Barrier") };
+            foreach (TweenPosition door in pc.gateList) door.to = new Vector3(0f, 3f, 0f);
+            foreach (TweenRotation barrier in pc.trafficGateList) barrier.to = new Vector3(0f, 0f, 90f);
             pc.starParticlesEffect = Prefab(Obj("StarParticle"));
             CarColorChange colours = car.AddComponent<CarColorChange>();
             colours.bodyMesh = Obj("CarBody", car).AddComponent<MeshRenderer>();
@@ -437,8 +440,10 @@ namespace Example
             }
         }
 
+        /// <summary>A placeholder object under the owner, named after the field (after the owner too where that name is taken), or a named blank asset.</summary>
         static Object Blank(Type type, string name, GameObject owner)
         {
+            if (EngineLoop.SceneObjects().Any(go => go.name == name)) name = owner.name + "_" + name;
             if (type == typeof(GameObject)) return Obj(name, owner);
             if (typeof(Component).IsAssignableFrom(type))
             {

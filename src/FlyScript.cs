@@ -18,7 +18,7 @@ public class FlyScript : MonoBehaviour {
 			moveDirection *= speed;
             if (jump)
             {
-                moveDirection.y += 5 * Time.deltaTime;
+                moveDirection.y += jumpSpeed;
                 print("Y Value" + moveDirection.y);
             }
           

@@ -25,6 +25,10 @@ public abstract class GameTest : IDisposable
         Time.timeScale = 1f;
         Input.touches.Clear();
         Application.identifier = Program.Identifier;
+        Application.openedURLs.Clear();
+        UIController.SelectedMissionMode = 1;
+        UIController.SelectedLevel = 1;
+        UIController.LevelStar = 1;
         Scenes.Register();
     }
 
@@ -36,9 +40,21 @@ public abstract class GameTest : IDisposable
         Commands.Wait(0.1f);
     }
 
+    /// <summary>What the vehicle kit (outside code, not rebuilt) does when the player gets into a vehicle.</summary>
+    protected static void Seat(string vehicle, LevelManager.PlayerState state)
+    {
+        LevelManager._levelManager.playerState = state;
+        LevelManager._levelManager.tempVehicle = GameObject.Find(vehicle);
+    }
+
     protected static T Find<T>(string name) where T : Component
     {
         return EngineLoop.SceneObjects().First(go => go.name == name).GetComponent<T>();
+    }
+
+    protected static int Count(string name)
+    {
+        return EngineLoop.SceneObjects().Count(go => go.name == name);
     }
 
     protected static bool Shown(string name)
