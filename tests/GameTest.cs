@@ -24,6 +24,8 @@ public abstract class GameTest : IDisposable
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1f;
         Input.touches.Clear();
+        Input.SetAxis("Horizontal", 0f);
+        Input.SetAxis("Vertical", 0f);
         Application.identifier = Program.Identifier;
         Application.openedURLs.Clear();
         UIController.SelectedMissionMode = 1;
