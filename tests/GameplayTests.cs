@@ -538,4 +538,76 @@ public class GameplayTests : GameTest
         Assert.True(Shown("Arrow"));
         Assert.True(Facing("Arrow", "FlyingFinish9") > 0.999f);
     }
+
+    [Fact]
+    public void CheckPointPromptsOnFootOnABikeInACarAndDuringAMission()
+    {
+        Load("GamePlay");
+        Commands.Enter("Player", "CheckPoint1");
+        Assert.True(Shown("pickACar"));
+        Commands.Wait(3.1f);
+        Assert.False(Shown("pickACar"));
+        Seat("Bike", LevelManager.PlayerState.BikeDrive);
+        Commands.Enter("Bike", "CheckPoint1");
+        Assert.True(Shown("pickACar"));
+        Commands.Hit("Bike", "Rampage1");
+        Assert.True(Shown("leftBike"));
+        Commands.Wait(3.1f);
+        Seat("Car", LevelManager.PlayerState.CarDrive);
+        Commands.Hit("Car", "Rampage1");
+        Assert.True(Shown("leftCar"));
+        Commands.Wait(3.1f);
+        StartDrivingMission();
+        Commands.Enter("Car", "CheckPoint2");
+        Assert.True(Shown("completeSelectedMission"));
+        Assert.Equal("Slider2: shown sprite none fill 0.00", Commands.Show("Slider2"));
+    }
+
+    [Fact]
+    public void FlyingMissionPromptsAndOutOfBounds()
+    {
+        Load("GamePlay");
+        Seat("Car", LevelManager.PlayerState.CarDrive);
+        Commands.Enter("Car", "FlyingMission9");
+        Assert.True(Shown("leftCar") && !Shown("completeSelectedMission"));
+        Commands.Wait(3.1f);
+        Seat("Bike", LevelManager.PlayerState.BikeDrive);
+        Commands.Enter("Bike", "FlyingMission9");
+        Assert.True(Shown("leftBike"));
+        Commands.Wait(3.1f);
+        Seat("Car", LevelManager.PlayerState.CarDrive);
+        StartDrivingMission();
+        Commands.Enter("Car", "FlyingMission9");
+        Assert.True(Shown("completeSelectedMission") && !Shown("LevelPoint9"));
+        Commands.Click("LevelManager", "GameOverOKButton");
+
+        Level.playerState = LevelManager.PlayerState.Walk;
+        Commands.Enter("Player", "FlyingMission10");
+        int before = SoundCount;
+        Commands.Enter("Player", "Boundary");
+        Assert.True(Shown("gameOverObj1"));
+        Assert.Contains("game_over", Sounds(before));
+    }
+
+    [Fact]
+    public void KillsCountOncePerPersonOrBikerByState()
+    {
+        Load("GamePlay");
+        KillWithSword("Person1");
+        Commands.Hit("Sword", "Person1");
+        Commands.Enter("Sword", "BikeRider");
+        Commands.Enter("Sword", "BikeRider");
+        Assert.Equal(new[] { 2, 2, 0 }, new[] { Level.killCounter, Level.civilianCounter, Level.rampage_Counter });
+        StartDrivingMission();
+        Commands.Hit("Bumper", "Person2");
+        Commands.Hit("Bumper", "Person2");
+        Assert.Equal(new[] { 3, 1, 0 }, new[] { Level.killCounter, Level.civilianCounter, Level.rampage_Counter });
+
+        Load("GamePlay");
+        Commands.Hit("Player", "Rampage1");
+        Commands.Wait(1.1f);
+        KillWithSword("Person1");
+        Commands.Enter("Sword", "BikeRider");
+        Assert.Equal(new[] { 2, 0, 2 }, new[] { Level.killCounter, Level.civilianCounter, Level.rampage_Counter });
+    }
 }
