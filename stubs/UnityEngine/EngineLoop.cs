@@ -310,7 +310,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 {
-                    if ((!engineType && !f.IsPublic) || f.IsNotSerialized || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+                    if ((!engineType && !f.IsPublic) || f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                     f.SetValue(to, CopyValue(f.GetValue(from), map));
                 }
             }
@@ -339,7 +339,7 @@ namespace UnityEngine
                     return newDict;
             }
             Type type = value.GetType();
-            if (type.IsValueType || !type.IsSerializable) return value;
+            if (type.IsValueType || !type.IsDefined(typeof(SerializableAttribute), false)) return value;
             object copy = Activator.CreateInstance(type);
             foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 f.SetValue(copy, CopyValue(f.GetValue(value), map));
