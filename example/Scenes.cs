@@ -396,7 +396,7 @@ namespace Example
         static GameObject Trigger(string name, string tag = null, GameObject parent = null, Vector3 position = default)
         {
             GameObject go = Obj(name, parent, tag, true, position);
-            go.AddComponent<BoxCollider>().isTrigger = true;
+            go.AddComponent<BoxCollider>();
             return go;
         }
 

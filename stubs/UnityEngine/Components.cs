@@ -17,7 +17,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger;
     }
 
     public class BoxCollider : Collider { }
@@ -54,7 +53,6 @@ namespace UnityEngine
 
         public void SetInteger(string name, int value) { integers[name] = value; }
         public int GetInteger(string name) { return integers.TryGetValue(name, out int v) ? v : 0; }
-        public void SetBool(string name, bool value) { bools[name] = value; }
         /// <summary>A trigger reads true once set; there is no state machine to consume it.</summary>
         public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
         public void SetTrigger(string name) { bools[name] = true; }
