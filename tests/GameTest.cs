@@ -64,10 +64,13 @@ public abstract class GameTest : IDisposable
         return Commands.Show(name).StartsWith(name + ": shown");
     }
 
+    /// <summary>The audio source of the SoundController kept across scenes.</summary>
+    protected static AudioSource SoundSource { get { return Object.FindObjectOfType<SoundController>().GetComponent<AudioSource>(); } }
+
     /// <summary>The clips the kept SoundController has played since the given count.</summary>
     protected static string[] Sounds(int since = 0)
     {
-        return Object.FindObjectOfType<SoundController>().GetComponent<AudioSource>().played.Skip(since).Select(c => c.name).ToArray();
+        return SoundSource.played.Skip(since).Select(c => c.name).ToArray();
     }
 
     protected static int SoundCount { get { return Sounds().Length; } }

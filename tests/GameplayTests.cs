@@ -50,7 +50,7 @@ public class GameplayTests : GameTest
         Assert.Equal("healthTxt: shown text \"100\"", Commands.Show("healthTxt"));
         Assert.Equal("killsTxt: shown text \"0\"", Commands.Show("killsTxt"));
         Assert.Equal("cashTxt: shown text \"50\"", Commands.Show("cashTxt"));
-        AudioSource music = Object.FindObjectOfType<SoundController>().GetComponent<AudioSource>();
+        AudioSource music = SoundSource;
         Assert.True(music.isPlaying && music.clip.name == "ingame_music_clip");
         Assert.Equal(1, Count("VehicleSettings(Clone)"));
         Load("GamePlay");

@@ -76,13 +76,13 @@ public class MenuTests : GameTest
         Commands.Click("OptionsUIController", "MusicClicked");
         Assert.Equal(0, PlayerPrefs.GetInt("music"));
         Assert.Equal("music_Img: shown sprite btnOn_Img fill 1.00", Commands.Show("music_Img"));
-        Assert.Equal("menu_music_clip", Object.FindObjectOfType<SoundController>().GetComponent<AudioSource>().clip.name);
+        Assert.Equal("menu_music_clip", SoundSource.clip.name);
         Commands.Click("OptionsUIController", "SoundClicked");
         Assert.Equal("sound_Img: shown sprite btnOn_Img fill 1.00", Commands.Show("sound_Img"));
         Assert.Equal(new[] { "menu_music_clip", "btn_sound_clip" }, Sounds(before));
 
         Commands.Click("OptionsUIController", "MusicClicked");
-        Assert.False(Object.FindObjectOfType<SoundController>().GetComponent<AudioSource>().isPlaying);
+        Assert.False(SoundSource.isPlaying);
         Assert.Equal("music_Img: shown sprite btnOff_Img fill 1.00", Commands.Show("music_Img"));
     }
 

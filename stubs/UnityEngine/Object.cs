@@ -38,8 +38,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object { return EngineLoop.Instantiate(original, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            T copy = EngineLoop.Instantiate(original, go => { go.transform.position = position; go.transform.rotation = rotation; });
-            return copy;
+            return EngineLoop.Instantiate(original, go => { go.transform.position = position; go.transform.rotation = rotation; });
         }
 
         public static T FindObjectOfType<T>() where T : Object
