@@ -47,6 +47,24 @@ namespace Example
                         if (words.Length != 2) throw new BadCommandException("usage: show <object>");
                         Console.WriteLine(Show(words[1]));
                         break;
+                    case "where":
+                        if (words.Length != 2) throw new BadCommandException("usage: where <object>");
+                        Console.WriteLine(Where(words[1]));
+                        break;
+                    case "drive":
+                        if (words.Length != 2) throw new BadCommandException("usage: drive <vehicle>");
+                        Drive(words[1]);
+                        break;
+                    case "walk": Walk(); break;
+                    case "axis":
+                        if (words.Length != 3) throw new BadCommandException("usage: axis <name> <value>");
+                        Axis(words[1], Number(words[2]));
+                        break;
+                    case "touch":
+                        if (words.Length == 1) Lift();
+                        else if (words.Length == 3) Touch(Number(words[1]), Number(words[2]));
+                        else throw new BadCommandException("usage: touch [<dx> <dy>]");
+                        break;
                     default: throw new BadCommandException("unknown command: " + words[0]);
                 }
             }
@@ -105,14 +123,16 @@ namespace Example
             }
         }
 
-        /// <summary>Trigger contact: both objects receive OnTriggerEnter with the other's collider.</summary>
-        public static void Enter(string a, string b) { Touch(a, b, "OnTriggerEnter", false); }
-        public static void Exit(string a, string b) { Touch(a, b, "OnTriggerExit", false); }
-        /// <summary>Collision contact: both objects receive OnCollisionEnter with the other's collider.</summary>
-        public static void Hit(string a, string b) { Touch(a, b, "OnCollisionEnter", true); }
-        public static void Part(string a, string b) { Touch(a, b, "OnCollisionExit", true); }
+        static float Number(string text) { return (float)Convert(text, typeof(float)); }
 
-        static void Touch(string a, string b, string message, bool collision)
+        /// <summary>Trigger contact: both objects receive OnTriggerEnter with the other's collider.</summary>
+        public static void Enter(string a, string b) { Send(a, b, "OnTriggerEnter", false); }
+        public static void Exit(string a, string b) { Send(a, b, "OnTriggerExit", false); }
+        /// <summary>Collision contact: both objects receive OnCollisionEnter with the other's collider.</summary>
+        public static void Hit(string a, string b) { Send(a, b, "OnCollisionEnter", true); }
+        public static void Part(string a, string b) { Send(a, b, "OnCollisionExit", true); }
+
+        static void Send(string a, string b, string message, bool collision)
         {
             Collider ca = ColliderOf(a), cb = ColliderOf(b);
             EngineLoop.Run(0f);
@@ -134,11 +154,64 @@ namespace Example
 
         public static void Wait(float seconds) { EngineLoop.Run(seconds); }
 
+        /// <summary>What the vehicle kit does when the player gets in: CarDrive for a vehicle whose root is tagged Driving, BikeDrive for Biker.</summary>
+        public static void Drive(string vehicle)
+        {
+            GameObject root = Find(vehicle).transform.root.gameObject;
+            LevelManager.PlayerState state = root.tag == "Driving" ? LevelManager.PlayerState.CarDrive
+                : root.tag == "Biker" ? LevelManager.PlayerState.BikeDrive : throw new BadCommandException("not a vehicle: " + vehicle);
+            LevelManager level = Level();
+            EngineLoop.Run(0f);
+            level.playerState = state;
+            level.tempVehicle = root;
+        }
+
+        /// <summary>What the vehicle kit does when the player gets out.</summary>
+        public static void Walk()
+        {
+            LevelManager level = Level();
+            EngineLoop.Run(0f);
+            level.playerState = LevelManager.PlayerState.Walk;
+            level.tempVehicle = null;
+        }
+
+        static LevelManager Level()
+        {
+            return LevelManager._levelManager ? LevelManager._levelManager : throw new BadCommandException("no LevelManager in this scene");
+        }
+
+        /// <summary>Holds an input axis (Horizontal, Vertical) at the value until it is set again.</summary>
+        public static void Axis(string name, float value)
+        {
+            EngineLoop.Run(0f);
+            Input.SetAxis(name, value);
+        }
+
+        /// <summary>One finger on the screen, moving by (dx, dy) each frame until it is lifted.</summary>
+        public static void Touch(float dx, float dy)
+        {
+            EngineLoop.Run(0f);
+            Input.touches.Clear();
+            Input.touches.Add(new UnityEngine.Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(dx, dy) });
+        }
+
+        public static void Lift()
+        {
+            EngineLoop.Run(0f);
+            Input.touches.Clear();
+        }
+
+        /// <summary>Where an object is: its position and rotation (Euler angles).</summary>
+        public static string Where(string name)
+        {
+            Transform t = Any(name).transform;
+            return name + ": position " + t.position + " rotation " + t.rotation.eulerAngles;
+        }
+
         /// <summary>What a player sees of an object: shown or hidden, its text, its image, its renderer's material.</summary>
         public static string Show(string name)
         {
-            GameObject go = GameObject.Find(name) ?? EngineLoop.SceneObjects().FirstOrDefault(o => o.name == name)
-                ?? throw new BadCommandException("no object: " + name);
+            GameObject go = Any(name);
             StringBuilder s = new StringBuilder(name + ": " + (go.activeInHierarchy ? "shown" : "hidden"));
             Text text = go.GetComponent<Text>();
             if (text != null) s.Append(" text \"" + text.text + "\"");
@@ -151,6 +224,12 @@ namespace Example
             Toggle toggle = go.GetComponent<Toggle>();
             if (toggle != null) s.Append(toggle.isOn ? " on" : " off");
             return s.ToString();
+        }
+
+        static GameObject Any(string name)
+        {
+            return GameObject.Find(name) ?? EngineLoop.SceneObjects().FirstOrDefault(o => o.name == name)
+                ?? throw new BadCommandException("no object: " + name);
         }
 
         static string Name(Object o) { return o ? o.name : "none"; }

@@ -53,6 +53,7 @@ namespace Example
             SkinStoreManger skins = menu.selectionPanel.AddComponent<SkinStoreManger>();
             skins.rCPopupImg = new GameObject[4];
             Fill(skins);
+            Hide(skins.rCPopupImg.Skip(1).ToArray());
             Fill(menu);
             Hide(menu.privacyPanel, menu.moreGames);
 
@@ -122,7 +123,9 @@ namespace Example
             vs.continueBtn = Obj("continueBtn", panel);
             vs.continueBtn.AddComponent<Button>();
             vs.purchasingPopUp = Obj("PurchasingPopUp", panel, active: false);
-            Fill(vs.purchasingPopUp.AddComponent<PurchasingPopUp>());
+            PurchasingPopUp purchase = vs.purchasingPopUp.AddComponent<PurchasingPopUp>();
+            Fill(purchase);
+            Hide(purchase.storePop);
             Fill(vs);
             Hide(vs.MsgPopUp);
             return vs;
@@ -135,11 +138,9 @@ namespace Example
             GameObject camera = Obj("MainCamera", tag: "MainCamera");
             camera.AddComponent<Camera>();
             camera.transform.position = new Vector3(0f, 5f, -10f);
-            GameObject player = Player();
 
             GameObject root = Obj("LevelManager");
             LevelManager lm = root.AddComponent<LevelManager>();
-            lm.Player = player;
             lm.PlayerPos = Enumerable.Range(0, 5).Select(i => Obj("PlayerPos" + (i + 1), position: new Vector3(i * 2f, 0f, 0f))).ToArray();
             lm.policeManInst = Enumerable.Range(0, 2).Select(i => Obj("PolicePoint" + (i + 1), position: new Vector3(i * 8f, 0f, 10f)).transform).ToArray();
             lm.LevelObj = Enumerable.Range(1, 11).Select(i => "Objective " + i).ToArray();
@@ -149,7 +150,12 @@ namespace Example
             lm.loadingObj.AddComponent<Loading>();
             lm.policeMan = Police();
             for (int n = 1; n <= 8; n++) CheckPoint(root, n, n == 5 ? "Rampage1" : n == 6 ? "Rampage2" : "CheckPoint" + n, lm.ObjectivePanel);
-            for (int n = 9; n <= 11; n++) FlyingMission(root, n, lm.ObjectivePanel);
+            // Each mission shows its finish as the flying point it names: 9 the first, 10 the third, 11 the second.
+            lm.flyingPoint1 = FlyingMission(root, 9, lm.ObjectivePanel);
+            lm.flyingPoint3 = FlyingMission(root, 10, lm.ObjectivePanel);
+            lm.flyingPoint2 = FlyingMission(root, 11, lm.ObjectivePanel);
+            // The player's scripts run after the missions', so its arrow looks for a finish once the mission has shown it.
+            lm.Player = Player();
 
             UIManager ui = Obj("UIManager", canvas).AddComponent<UIManager>();
             ui.mainCam = camera;
@@ -259,7 +265,7 @@ namespace Example
             Fill(c);
         }
 
-        static void FlyingMission(GameObject root, int n, GameObject objPanel)
+        static GameObject FlyingMission(GameObject root, int n, GameObject objPanel)
         {
             GameObject trigger = Trigger("FlyingMission" + n, parent: root, position: new Vector3(n * 20f, 0f, -40f));
             FlyingMissionScript f = trigger.AddComponent<FlyingMissionScript>();
@@ -269,7 +275,7 @@ namespace Example
             f.sprite.AddComponent<SpriteRenderer>();
             f.particle = Obj("FlyingParticle" + n, trigger);
             f.levelPoint = Obj("LevelPoint" + n, trigger);
-            Finish("FlyingFinish" + n, f.levelPoint, f.sprite, f.particle);
+            return Finish("FlyingFinish" + n, f.levelPoint, f.sprite, f.particle);
         }
 
         static GameObject Finish(string name, GameObject parent, GameObject sprite, GameObject particle)
@@ -354,6 +360,7 @@ namespace Example
             level.TotalNoTask = 4;
             level.TaskList = new[] { "Paint", "Washing", "Lifter", "Oil", "Engine" }.Select(task => Trigger("YellowRing_" + task)).ToArray();
             Fill(level);
+            Hide(level.TaskList.Skip(1).ToArray());
         }
 
         static GameObject PickUp(string name)

@@ -42,13 +42,6 @@ public abstract class GameTest : IDisposable
         Commands.Wait(0.1f);
     }
 
-    /// <summary>What the vehicle kit (outside code, not rebuilt) does when the player gets into a vehicle.</summary>
-    protected static void Seat(string vehicle, LevelManager.PlayerState state)
-    {
-        LevelManager._levelManager.playerState = state;
-        LevelManager._levelManager.tempVehicle = GameObject.Find(vehicle);
-    }
-
     protected static T Find<T>(string name) where T : Component
     {
         return EngineLoop.SceneObjects().First(go => go.name == name).GetComponent<T>();

@@ -17,7 +17,7 @@ public class GameplayTests : GameTest
     /// <summary>Drives into checkpoint 1, stays until its slider fills, reads the objective and taps OK.</summary>
     static void StartDrivingMission()
     {
-        Seat("Car", LevelManager.PlayerState.CarDrive);
+        Commands.Drive("Car");
         Commands.Enter("Car", "CheckPoint1");
         Commands.Wait(1.1f);
         Commands.Wait(1f);
@@ -61,7 +61,7 @@ public class GameplayTests : GameTest
     public void Job14_DrivingMission()
     {
         Load("GamePlay");
-        Seat("Car", LevelManager.PlayerState.CarDrive);
+        Commands.Drive("Car");
         Commands.Enter("Car", "CheckPoint1");
         Commands.Wait(0.5f);
         Assert.Equal("Slider1: shown sprite none fill 0.50", Commands.Show("Slider1"));
@@ -141,36 +141,48 @@ public class GameplayTests : GameTest
         Assert.Equal(100f, Object.FindObjectOfType<PlayerDamage>().playerHealth);
     }
 
+    /// <summary>Flies mission 9: up to 80 with the fly button (let go once first, as the mission sets the player flying), down onto the finish.</summary>
+    static void FlyToFinish9()
+    {
+        Commands.Click("FlyingController", "PointerUp");
+        Commands.Click("FlyingController", "PointerDown");
+        Commands.Wait(8f);
+        Assert.InRange(GameObject.Find("Player").transform.position.y, 80f, 81f);
+        Assert.Equal(11, Find<Animator>("Player").GetInteger("Player"));
+        Commands.Click("FlyingController", "PointerUp");
+        Commands.Enter("Player", "FlyingFinish9");
+    }
+
     [Fact]
     public void Job17_FlyingMission()
     {
         Load("GamePlay");
+        Assert.False(Shown("FlyingFinish9"));
         Commands.Enter("Player", "FlyingMission9");
         Commands.Wait(0.1f);
         Assert.Equal(LevelManager.LevelState.FlyingMission, Level.levelState);
-        Assert.True(Shown("LevelPoint9") && Shown("FlyingFinish9") && Shown("flyingPoint1") && Shown("ObjectivePanel"));
+        Assert.True(Shown("LevelPoint9") && Shown("FlyingFinish9") && Shown("ObjectivePanel"));
         Assert.False(Find<BoxCollider>("FlyingMission9").enabled || Shown("FlyingSprite9"));
         Commands.Wait(1f);
         Assert.Equal("LevelObjtxt: shown text \"Objective 9\"", Commands.Show("LevelObjtxt"));
 
-        // The mission sets the player flying; the fly button is let go once before it is held.
-        Commands.Click("FlyingController", "PointerUp");
-        Commands.Click("FlyingController", "PointerDown");
-        Commands.Wait(8f);
-        float height = GameObject.Find("Player").transform.position.y;
-        Assert.InRange(height, 80f, 81f);
-        Assert.Equal(11, Find<Animator>("Player").GetInteger("Player"));
-        Commands.Click("FlyingController", "PointerUp");
+        int before = SoundCount;
+        FlyToFinish9();
         Assert.Equal(LevelManager.PlayerState.Walk, Level.playerState);
         Assert.True(Find<Rigidbody>("Player").useGravity);
-
-        int before = SoundCount;
-        Commands.Enter("Player", "FlyingFinish9");
         Assert.Equal(new[] { "pickUp_Sound" }, Sounds(before));
         Commands.Wait(2.1f);
         Assert.True(Shown("levelCompleteObj") && Shown("FlyingSprite9") && !Shown("FlyingFinish9"));
         Assert.Equal(1000, Constants.GetTotalCash());
         Assert.True(Find<BoxCollider>("FlyingMission9").enabled);
+
+        Commands.Click("LevelManager", "LevelCompleteOKButton");
+        Commands.Enter("Player", "FlyingMission9");
+        Commands.Wait(0.1f);
+        Assert.True(Shown("FlyingFinish9"));
+        FlyToFinish9();
+        Commands.Wait(2.1f);
+        Assert.Equal(2000, Constants.GetTotalCash());
     }
 
     [Fact]
@@ -318,7 +330,7 @@ public class GameplayTests : GameTest
     public void Job23_PauseResumeRestartHome()
     {
         Load("GamePlay");
-        Seat("Car", LevelManager.PlayerState.CarDrive);
+        Commands.Drive("Car");
         Commands.Click("LevelManager", "PauseButton");
         Assert.True(Shown("Pause") && Find<Rigidbody>("Car").isKinematic);
         Commands.Click("LevelManager", "ResumeButton");
@@ -351,6 +363,7 @@ public class GameplayTests : GameTest
     {
         PlayerPrefs.SetInt("TotalCash", 100);
         Load("GamePlay");
+        Assert.True(Shown("YellowRing_Paint") && !Shown("YellowRing_Washing"));
         Commands.Enter("Car", "YellowRing_Paint");
         Commands.Wait(0.1f);
         Assert.True(Shown("taskTimerPanel") && !Shown("VehicleControlsPanel"));
@@ -361,22 +374,25 @@ public class GameplayTests : GameTest
         Assert.Equal("msgTaskDoing: shown text \"Task Completed!\"", Commands.Show("msgTaskDoing"));
         Assert.True(Shown("VehicleControlsPanel") && !Shown("taskTimerPanel") && !Find<Rigidbody>("Car").isKinematic);
 
+        // The task counter starts before the first task: the first call shows Paint again.
+        Commands.Click("Level", "AssignNextTask");
+        Assert.True(Shown("YellowRing_Paint") && !Shown("YellowRing_Washing"));
+        Commands.Click("Level", "AssignNextTask");
+        Assert.True(Shown("YellowRing_Washing") && !Shown("YellowRing_Paint"));
         Commands.Enter("Car", "YellowRing_Washing");
         Commands.Click("UIManager", "SkipToContinueClick");
         Commands.Wait(0.02f);
         Assert.Equal(90, Constants.GetTotalCash());
         Assert.Equal("msgTaskDoing: shown text \"Task Completed!\"", Commands.Show("msgTaskDoing"));
+
+        Commands.Click("Level", "AssignNextTask");
+        Assert.True(Shown("YellowRing_Lifter") && !Shown("YellowRing_Washing"));
         PlayerPrefs.SetInt("TotalCash", 5);
-        Commands.Enter("Car", "YellowRing_Oil");
+        Commands.Enter("Car", "YellowRing_Lifter");
         Commands.Click("UIManager", "SkipToContinueClick");
         Commands.Wait(0.02f);
         Assert.Equal(5, Constants.GetTotalCash());
         Assert.True(Shown("taskTimerPanel"));
-
-        Commands.Click("Level", "AssignNextTask");
-        Assert.True(Shown("YellowRing_Paint") && !Shown("YellowRing_Washing"));
-        Commands.Click("Level", "AssignNextTask");
-        Assert.True(Shown("YellowRing_Washing") && !Shown("YellowRing_Paint"));
     }
 
     [Fact]
@@ -501,7 +517,7 @@ public class GameplayTests : GameTest
         preview.localEulerAngles = Vector3.zero;
         Commands.Wait(1f);
         Assert.InRange(preview.localEulerAngles.y, 359.7f, 359.9f);
-        Input.touches.Add(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(10f, 0f) });
+        Commands.Touch(10f, 0f);
         Commands.Wait(1f);
         Assert.InRange(preview.localEulerAngles.y, 343f, 344.5f);
 
@@ -513,11 +529,11 @@ public class GameplayTests : GameTest
         Commands.Wait(5f);
         Assert.False(Find<TweenRotation>("Wheel1").enabled);
 
-        Input.SetAxis("Horizontal", 1f);
+        Commands.Axis("Horizontal", 1f);
         Commands.Wait(0.5f);
         Transform flyer = GameObject.Find("Flyer").transform;
         Assert.InRange(flyer.position.x, 2f, 3.1f);
-        Input.SetAxis("Horizontal", 0f);
+        Commands.Axis("Horizontal", 0f);
         Commands.Click("FlyScript", "PointerDown");
         Commands.Wait(0.2f);
         Assert.True(flyer.position.y > 0.5f);
@@ -547,13 +563,13 @@ public class GameplayTests : GameTest
         Assert.True(Shown("pickACar"));
         Commands.Wait(3.1f);
         Assert.False(Shown("pickACar"));
-        Seat("Bike", LevelManager.PlayerState.BikeDrive);
+        Commands.Drive("Bike");
         Commands.Enter("Bike", "CheckPoint1");
         Assert.True(Shown("pickACar"));
         Commands.Hit("Bike", "Rampage1");
         Assert.True(Shown("leftBike"));
         Commands.Wait(3.1f);
-        Seat("Car", LevelManager.PlayerState.CarDrive);
+        Commands.Drive("Car");
         Commands.Hit("Car", "Rampage1");
         Assert.True(Shown("leftCar"));
         Commands.Wait(3.1f);
@@ -567,21 +583,21 @@ public class GameplayTests : GameTest
     public void FlyingMissionPromptsAndOutOfBounds()
     {
         Load("GamePlay");
-        Seat("Car", LevelManager.PlayerState.CarDrive);
+        Commands.Drive("Car");
         Commands.Enter("Car", "FlyingMission9");
         Assert.True(Shown("leftCar") && !Shown("completeSelectedMission"));
         Commands.Wait(3.1f);
-        Seat("Bike", LevelManager.PlayerState.BikeDrive);
+        Commands.Drive("Bike");
         Commands.Enter("Bike", "FlyingMission9");
         Assert.True(Shown("leftBike"));
         Commands.Wait(3.1f);
-        Seat("Car", LevelManager.PlayerState.CarDrive);
+        Commands.Drive("Car");
         StartDrivingMission();
         Commands.Enter("Car", "FlyingMission9");
         Assert.True(Shown("completeSelectedMission") && !Shown("LevelPoint9"));
         Commands.Click("LevelManager", "GameOverOKButton");
 
-        Level.playerState = LevelManager.PlayerState.Walk;
+        Commands.Walk();
         Commands.Enter("Player", "FlyingMission10");
         int before = SoundCount;
         Commands.Enter("Player", "Boundary");

@@ -126,7 +126,7 @@ public class MenuTests : GameTest
         Assert.False(PlayerPrefs.HasKey("RemoveAds"));
 
         Load("GamePlay");
-        Seat("Car", LevelManager.PlayerState.CarDrive);
+        Commands.Drive("Car");
         Commands.Wait(240f);
         Assert.True(Shown("removeAdsPanel"));
         Assert.True(Find<Rigidbody>("Car").isKinematic);

@@ -1,6 +1,6 @@
 // Stand-in for the vehicle kit (VehicleControl, VehicleCamera, BikeComponents, AIVehicle): the
 // fields and switches the game's scripts use. Driving physics and AI traffic are not rebuilt; the
-// host or a test seats the player in a car or on a bike by setting LevelManager's state.
+// host's drive / walk commands seat the player in a car or on a bike and take him out.
 using UnityEngine;
 
 public class VehicleControl : MonoBehaviour

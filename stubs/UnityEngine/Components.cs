@@ -64,12 +64,18 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool isPlaying { get; private set; }
-        /// <summary>Every clip started, by Play or PlayOneShot, in order.</summary>
+        /// <summary>Every clip started, by Play or PlayOneShot, in order; each is printed, as there is no audio output.</summary>
         public readonly List<AudioClip> played = new List<AudioClip>();
 
-        public void Play() { isPlaying = true; played.Add(clip); }
+        public void Play() { isPlaying = true; Record(clip); }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip oneShot, float volumeScale) { played.Add(oneShot); }
+        public void PlayOneShot(AudioClip oneShot, float volumeScale) { Record(oneShot); }
+
+        void Record(AudioClip started)
+        {
+            played.Add(started);
+            Debug.Log("sound " + (started ? started.name : "none"));
+        }
     }
 
     public class Material : Object { }
