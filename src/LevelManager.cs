@@ -159,7 +159,7 @@ public class LevelManager : MonoBehaviour
 
     public void LevelFailed()
     {
-        gameObject.GetComponentInChildren<checkPoint>().GetComponent<BoxCollider>().enabled = true;
+        gameObject.GetComponentInChildren<LevelPoints>().GetComponentInParent<checkPoint>().GetComponent<BoxCollider>().enabled = true;
 
         if (tempVehicle != null)
         { tempVehicle.GetComponent<Rigidbody>().isKinematic = true; }

@@ -160,6 +160,7 @@ public class LevelSelection : MonoBehaviour
     {
         soundController.ButtonSoundPlay();
         Loading.SetActive(true);
+        Loading.GetComponent<Loading>().LoadScene("GamePlay");
 
     }
     public void BackBtnClicked()

@@ -11,7 +11,7 @@ public class LookAt : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Camera.main.transform != null)
+        if (Camera.main != null)
         {
             // Turns this object's forward axis toward the main camera every frame.
             transform.LookAt(Camera.main.transform);

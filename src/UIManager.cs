@@ -69,6 +69,7 @@ public class UIManager : MonoBehaviour
 
         isStarCollect = false;
         RingCrossingCounter = 0;
+        UIController.LevelStar = 1;
         ControlsSettingsPopUp();
         InvokeRepeating("delay", 1f, 3f);
         InitRateUs();

@@ -205,6 +205,7 @@ public class VehicleSelection : MonoBehaviour
            
             loadingPanel.SetActive(true);          
             vehicleSelection_UI.SetActive(false);
+            loadingPanel.GetComponent<Loading>().LoadScene("GamePlay");
         }
         else
         {

@@ -14,11 +14,11 @@ public class GameplayTests : GameTest
 
     static string At(string name) { return GameObject.Find(name).transform.position.ToString(); }
 
-    /// <summary>Drives into checkpoint 1, stays until its slider fills, reads the objective and taps OK.</summary>
-    static void StartDrivingMission()
+    /// <summary>Drives into the checkpoint, stays until its slider fills, reads the objective and taps OK.</summary>
+    static void StartDrivingMission(string checkPoint = "CheckPoint1")
     {
         Commands.Drive("Car");
-        Commands.Enter("Car", "CheckPoint1");
+        Commands.Enter("Car", checkPoint);
         Commands.Wait(1.1f);
         Commands.Wait(1f);
         Commands.Click("LevelManager", "Done");
@@ -99,22 +99,24 @@ public class GameplayTests : GameTest
     public void Job15_DrivingMissionFailsAfterThreeCivilians()
     {
         Load("GamePlay");
-        StartDrivingMission();
+        StartDrivingMission("CheckPoint2");
         int before = SoundCount;
         Commands.Hit("Bumper", "Person1");
         Commands.Hit("Bumper", "Person2");
         Commands.Hit("Bumper", "Person3");
         Commands.Wait(2.8f);
-        Assert.True(Shown("Route1") && !Shown("gameOverObj"));
+        Assert.True(Shown("Route2") && !Shown("gameOverObj"));
         Commands.Wait(0.3f);
-        Assert.True(Shown("gameOverObj") && !Shown("Route1"));
+        Assert.True(Shown("gameOverObj") && !Shown("Route2"));
         Assert.Contains("game_over", Sounds(before));
-        Assert.True(Find<BoxCollider>("CheckPoint1").enabled);
+        Assert.True(Find<BoxCollider>("CheckPoint2").enabled);
         Commands.Click("LevelManager", "GameOverOKButton");
         Assert.False(Shown("gameOverObj"));
         Assert.Equal(LevelManager.LevelState.Default, Level.levelState);
         Commands.Wait(0.1f);
         Assert.Equal("healthTxt: shown text \"100\"", Commands.Show("healthTxt"));
+        StartDrivingMission("CheckPoint2");
+        Assert.Equal(LevelManager.LevelState.Start, Level.levelState);
     }
 
     [Fact]
@@ -336,7 +338,9 @@ public class GameplayTests : GameTest
         Commands.Click("LevelManager", "ResumeButton");
         Assert.False(Shown("Pause") || Find<Rigidbody>("Car").isKinematic);
 
-        Commands.Click("LevelManager", "PauseButton");
+        Commands.Click("UIManager", "GamePause");
+        Commands.Wait(0.1f);
+        Assert.True(Shown("Pause") && !Shown("MainCamera") && Time.timeScale == 0f);
         Commands.Click("BaseUI", "VehicleSettingsClicked");
         Assert.True(Shown("VehicleSettings"));
         Commands.Click("BaseUI", "Resume");
@@ -446,23 +450,32 @@ public class GameplayTests : GameTest
         Assert.Equal(0f, Time.timeScale);
     }
 
+    /// <summary>Drives through the given rings and stars to the final destination and waits for the level complete screen.</summary>
+    static void CompleteLevel(params string[] pickUps)
+    {
+        Load("GamePlay");
+        foreach (string pickUp in pickUps) Commands.Enter("Car", pickUp);
+        Commands.Enter("Car", "FinalDestination");
+        Commands.Wait(6.2f);
+    }
+
     [Fact]
     public void Job27_LevelCompleteScreen()
     {
         Load("Main_Menu");
         Commands.Click("LevelSelection", "LevelsClick", "1");
         PlayerPrefs.SetFloat("Energy", 9f);
-        Load("GamePlay");
-        Commands.Enter("Car", "Ring1");
-        Commands.Enter("Car", "Ring2");
-        Commands.Enter("Car", "Star");
-        Commands.Enter("Car", "FinalDestination");
-        Commands.Wait(6.2f);
+        CompleteLevel();
+        Assert.Equal(2, LevelSelection.GetTotalStarsInEachLevel(1));
+        CompleteLevel();
+        Assert.Equal(2, LevelSelection.GetTotalStarsInEachLevel(1));
+
+        CompleteLevel("Ring1", "Ring2", "Star");
         Assert.Equal("levelBonus_lbl: shown text \"100\"", Commands.Show("levelBonus_lbl"));
         Assert.Equal("starCollectBonus_lbl: shown text \"50\"", Commands.Show("starCollectBonus_lbl"));
         Assert.Equal("ringBonus_lbl: shown text \"10\"", Commands.Show("ringBonus_lbl"));
         Assert.Equal("totalBonus_lbl: shown text \"160\"", Commands.Show("totalBonus_lbl"));
-        Assert.Equal(160, Constants.GetTotalScore());
+        Assert.Equal(360, Constants.GetTotalScore());
         Assert.Equal(10f, PlayerPrefs.GetFloat("Energy"));
         Assert.Equal(2, LevelSelection.GetTotalUnlockLevels());
         Assert.Equal(3, LevelSelection.GetTotalStarsInEachLevel(1));

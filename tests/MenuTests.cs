@@ -197,6 +197,8 @@ public class MenuTests : GameTest
         Commands.Click("VehicleSelection", "ContinueBtnClicked");
         Assert.Equal(1f, PlayerPrefs.GetFloat("Energy"));
         Assert.True(Shown("LoadingPanel") && !Shown("VehicleSelection"));
+        Commands.Wait(0.1f);
+        Assert.Equal("GamePlay", SceneManager.GetActiveScene().name);
     }
 
     [Fact]
@@ -216,8 +218,6 @@ public class MenuTests : GameTest
 
         Commands.Click("LevelSelection", "LevelsClick", "3");
         Assert.True(Shown("totalObjectivesList3") && !Shown("totalObjectivesList4") && Shown("playBtn"));
-        Commands.Click("LevelSelection", "PlayBtnClicked");
-        Assert.True(Shown("LoadingPanel"));
         Commands.Click("LevelSelection", "BackBtnClicked");
         Commands.Wait(0.2f);
         Assert.False(Shown("playBtn") || Shown("totalObjectivesList1"));
@@ -233,6 +233,12 @@ public class MenuTests : GameTest
         Assert.Equal(1, Count("FreeGoldPopup(Clone)"));
         Commands.Click("UIController", "MoreGameBtnClicked");
         Assert.StartsWith("https://play.google.com/store/apps/dev?id=", Application.openedURLs.Last());
+
+        Commands.Click("LevelSelection", "LevelsClick", "3");
+        Commands.Click("LevelSelection", "PlayBtnClicked");
+        Assert.True(Shown("LoadingPanel"));
+        Commands.Wait(0.1f);
+        Assert.Equal("GamePlay", SceneManager.GetActiveScene().name);
     }
 
     [Fact]
