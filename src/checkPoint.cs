@@ -360,10 +360,10 @@ public class checkPoint : MonoBehaviour
                 playerTriggered = false;
                 objPanel.SetActive(true);
 
+                LevelManager._levelManager.levelState = LevelManager.LevelState.RampageStart;
                 transform.root.GetComponent<LevelManager>().CoroutinePlay();
 
                 gameObject.GetComponent<BoxCollider>().enabled = false;
-                LevelManager._levelManager.levelState = LevelManager.LevelState.RampageStart;
 
                 if (LevelManager._levelManager.police != null)
                 {
@@ -394,10 +394,10 @@ public class checkPoint : MonoBehaviour
                 playerTriggered = false;
                 objPanel.SetActive(true);
 
+                LevelManager._levelManager.levelState = LevelManager.LevelState.RampageStart;
                 transform.root.GetComponent<LevelManager>().CoroutinePlay();
 
                 gameObject.GetComponent<BoxCollider>().enabled = false;
-                LevelManager._levelManager.levelState = LevelManager.LevelState.RampageStart;
 
                 if (LevelManager._levelManager.police != null)
                 {
@@ -428,10 +428,10 @@ public class checkPoint : MonoBehaviour
                 playerTriggered = false;
                 objPanel.SetActive(true);
 
+                LevelManager._levelManager.levelState = LevelManager.LevelState.RampageStart;
                 transform.root.GetComponent<LevelManager>().CoroutinePlay();
 
                 gameObject.GetComponent<BoxCollider>().enabled = false;
-                LevelManager._levelManager.levelState = LevelManager.LevelState.RampageStart;
 
                 if (LevelManager._levelManager.police != null)
                 {
@@ -462,10 +462,10 @@ public class checkPoint : MonoBehaviour
                 playerTriggered = false;
                 objPanel.SetActive(true);
 
+                LevelManager._levelManager.levelState = LevelManager.LevelState.RampageStart;
                 transform.root.GetComponent<LevelManager>().CoroutinePlay();
 
                 gameObject.GetComponent<BoxCollider>().enabled = false;
-                LevelManager._levelManager.levelState = LevelManager.LevelState.RampageStart;
 
                 if (LevelManager._levelManager.police != null)
                 {

@@ -123,9 +123,12 @@ public class GameplayTests : GameTest
     public void Job16_RampageMission()
     {
         Load("GamePlay");
+        int before = SoundCount;
         Commands.Hit("Player", "Rampage1");
         Commands.Wait(1.1f);
         Assert.Equal(LevelManager.LevelState.RampageStart, Level.levelState);
+        Assert.Contains("rampage_Sound", Sounds(before));
+        Assert.DoesNotContain("checkPoint_Sound", Sounds(before));
         Assert.False(Find<BoxCollider>("Rampage1").enabled);
         Commands.Wait(1f);
         Assert.Equal("LevelObjtxt: shown text \"Objective 5\"", Commands.Show("LevelObjtxt"));
