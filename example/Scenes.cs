@@ -357,7 +357,7 @@ namespace Example
         static void CarService()
         {
             Level level = Obj("Level").AddComponent<Level>();
-            level.TotalNoTask = 4;
+            level.TotalNoTask = 5;
             level.TaskList = new[] { "Paint", "Washing", "Lifter", "Oil", "Engine" }.Select(task => Trigger("YellowRing_" + task)).ToArray();
             Fill(level);
             Hide(level.TaskList.Skip(1).ToArray());

@@ -2,21 +2,13 @@ using UnityEngine;
 using UnityEngine.AI;
 
 /// <summary>
-/// Person walking the streets. CivilianDamage calls CivilianDeath on every hit once the person is
-/// dead; only the first call stops the person and counts the kill.
+/// Person walking the streets. CivilianDamage calls CivilianDeath once, when the person dies; it
+/// stops the person and counts the kill.
 /// </summary>
 public class AICharacterControl : MonoBehaviour
 {
-    bool killcount;
-
     public void CivilianDeath()
     {
-        if (killcount)
-        {
-            return;
-        }
-        killcount = true;
-
         NavMeshAgent agent = GetComponent<NavMeshAgent>();
         if (agent)
         {

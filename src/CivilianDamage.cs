@@ -94,7 +94,7 @@ public class CivilianDamage : MonoBehaviour
             anim.SetTrigger("Hit");
         }
 
-        if (civilianHealth <= 0)
+        if (civilianHealth <= 0 && !isDied)
         {
             civilianHealth = 0;
             isDied = true;

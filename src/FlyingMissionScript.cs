@@ -44,7 +44,7 @@ public class FlyingMissionScript : MonoBehaviour
             Invoke("Deactivator", 3f);
             print("Please Left The Bike To Se;lect Mission");
         }
-        else
+        else if (col.gameObject.transform.root.tag == "Player" || col.gameObject.transform.root.gameObject == LevelManager._levelManager.tempVehicle)
         {
             LevelManager._levelManager.completeSelectedMission.SetActive(true);
             Invoke("Deactivator", 3f);

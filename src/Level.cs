@@ -23,7 +23,7 @@ public class Level : MonoBehaviour {
     public void AssignNextTask ()
     {
         localActiveTaskNo++;
-        if (localActiveTaskNo <= TotalNoTask)
+        if (localActiveTaskNo < TotalNoTask)
         {
             DisableAllTask();
             TaskList[localActiveTaskNo].SetActive(true);

@@ -63,8 +63,9 @@ public class LevelCompletePoint : MonoBehaviour
                 sC.PickUpSound();
             }
             levelCompletePartcale.SetActive(true);
-            // Completion waits 2 seconds while the pickup particle plays. The trigger stays live
-            // during the wait, so entering again schedules another completion.
+            // Completion waits 2 seconds while the pickup particle plays. Entering again during
+            // the wait starts the wait over, so the mission completes once.
+            CancelInvoke("LevelComplete");
             Invoke("LevelComplete", 2f);
         }
     }

@@ -13,8 +13,9 @@ public class LookAtCheckPoint : MonoBehaviour
     void Update()
     {
         // FindWithTag returns only an active object, so the pointer follows whichever checkpoint
-        // is currently on.
+        // is currently on, and keeps its heading while none is.
         target = GameObject.FindWithTag("CheckPoint");
-        gameObject.transform.LookAt(target.transform);
+        if (target != null)
+            gameObject.transform.LookAt(target.transform);
     }
 }

@@ -15,7 +15,9 @@ public class PickUp_Script : MonoBehaviour
         // The player, a car or a bike can collect it. The tag is read from the root object.
         if (col.transform.root.tag == "Player" || col.transform.root.tag == "Driving" || col.transform.root.tag == "Biker")
         {
-            if (gameObject != null)
+            // The engine's Destroy waits for the end of the frame, so a second collider of the same vehicle can
+            // still arrive; cash is drawn once (never 0), and only the first collects it.
+            if (cash == 0)
             {
 
                 GetComponentInChildren<ParticleSystem>().Simulate(0);

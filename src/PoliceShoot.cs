@@ -31,9 +31,9 @@ public class PoliceShoot : MonoBehaviour {
         
         // The timer counts down every frame, so shots are at least 1 second apart once reset.
         timer -= Time.deltaTime;
-        dist = Vector3.Distance(target.transform.position, transform.position);
         if (target && !LevelManager._levelManager.isDead)
         {
+            dist = Vector3.Distance(target.transform.position, transform.position);
             if (dist <= 100)
             {
                 // cD is this officer's own CivilianDamage. The officer stops to shoot only while
@@ -47,10 +47,10 @@ public class PoliceShoot : MonoBehaviour {
                     if (launcher != null && timer <= 0)
                     {
                         launcher.Fire();
+                        timer = 1f;
                         if (sC)
                         {
                             sC.BulletHitSound();
-                            timer = 1f;
                         }
                     }
 

@@ -14,7 +14,7 @@ public class VehicleDoorGuide : MonoBehaviour
 
     private void OnTriggerEnter(Collider col)
     {
-        if (col.transform.root.tag == "Player")
+        if (col.transform.root.tag == "Player" && !temp)
         {
             // Shows the guide image under the object named Canvas for 3 seconds, or until the
             // player leaves.
@@ -22,8 +22,7 @@ public class VehicleDoorGuide : MonoBehaviour
             go.name = "GuideImage";
             // Passing false keeps the prefab's local UI layout instead of its world position.
             go.transform.SetParent(canvasObj.transform, false);
-            // temp holds only the newest image, so an earlier one from a quick re-entry is not
-            // tracked.
+            // temp holds the one image shown; no other is made while it stands.
             temp = go;
             Invoke("DestroyTemp", 3f);
         }

@@ -176,6 +176,8 @@ public class GameplayTests : GameTest
         Assert.Equal(LevelManager.PlayerState.Walk, Level.playerState);
         Assert.True(Find<Rigidbody>("Player").useGravity);
         Assert.Equal(new[] { "pickUp_Sound" }, Sounds(before));
+        Commands.Exit("Player", "FlyingFinish9");
+        Commands.Enter("Player", "FlyingFinish9");
         Commands.Wait(2.1f);
         Assert.True(Shown("levelCompleteObj") && Shown("FlyingSprite9") && !Shown("FlyingFinish9"));
         Assert.Equal(1000, Constants.GetTotalCash());
@@ -400,6 +402,9 @@ public class GameplayTests : GameTest
         Commands.Wait(0.02f);
         Assert.Equal(5, Constants.GetTotalCash());
         Assert.True(Shown("taskTimerPanel"));
+
+        for (int i = 0; i < 3; i++) Commands.Click("Level", "AssignNextTask");
+        Assert.True(Shown("YellowRing_Engine") && !Shown("YellowRing_Oil"));
     }
 
     [Fact]
