@@ -15,8 +15,8 @@ public class PickUp_Script : MonoBehaviour
         // The player, a car or a bike can collect it. The tag is read from the root object.
         if (col.transform.root.tag == "Player" || col.transform.root.tag == "Driving" || col.transform.root.tag == "Biker")
         {
-            // The engine's Destroy waits for the end of the frame, so a second collider of the same vehicle can
-            // still arrive; cash is drawn once (never 0), and only the first collects it.
+            // The engine's Destroy waits for the end of the frame, so a second collider of the
+            // same vehicle can still arrive; cash is drawn once (never 0): only the first collects.
             if (cash == 0)
             {
 
