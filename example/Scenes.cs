@@ -86,7 +86,7 @@ namespace Example
             GameStatePanel lucky = Obj("GameStatePanel", canvas).AddComponent<GameStatePanel>();
             lucky.luckyLevels = new[] { 3, 6, 9 };
             lucky.isLevelClearState = true;
-            lucky.ref_inventorySprites = new Sprite[4];
+            lucky.ref_inventorySprites = new Sprite[3];
             lucky.ref_Bonus_btn = Obj("ref_Bonus_btn", lucky.gameObject).AddComponent<Button>();
             lucky.ref_Bonus_btn.interactable = false;
             Fill(lucky);
