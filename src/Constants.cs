@@ -35,40 +35,32 @@ public static class Constants
 
     public static int GetTotalCash()
     {
-        int coins = PlayerPrefs.GetInt("TotalCash", 0);
-        return coins;
+        return PlayerPrefs.GetInt("TotalCash", 0);
     }
     public static void SetTotalCash(int newVal)
     {
-        int totCurrCash = Constants.GetTotalCash();
-        int gft = totCurrCash + newVal;
-        PlayerPrefs.SetInt("TotalCash", gft);
+        PlayerPrefs.SetInt("TotalCash", GetTotalCash() + newVal);
     }
 
     public static void ConsumeTotalCash(int consumeCash)
     {
-        int totCurrCash = Constants.GetTotalCash();
-        int gft = totCurrCash - consumeCash;
-        gft = gft < 0 ? 0 : gft;
-        PlayerPrefs.SetInt("TotalCash", gft);
+        int totalCash = GetTotalCash() - consumeCash;
+        totalCash = totalCash < 0 ? 0 : totalCash;
+        PlayerPrefs.SetInt("TotalCash", totalCash);
     }
 
     public static int GetTotalScore()
     {
-        int coins = PlayerPrefs.GetInt("TotalScore", 0);
-        return coins;
+        return PlayerPrefs.GetInt("TotalScore", 0);
     }
     public static void SetTotalScore(int newVal)
     {
-        int totCurrCash =  Constants.GetTotalScore();
-        int gft = totCurrCash + newVal;
-        PlayerPrefs.SetInt("TotalScore", gft);
+        PlayerPrefs.SetInt("TotalScore", GetTotalScore() + newVal);
     }
     //Vehicle Control 
     public static string GetVehicleControl ()
     {
-        string VehicleControl = PlayerPrefs.GetString("VehicleControl", "tilt");// default 
-        return VehicleControl;    
+        return PlayerPrefs.GetString("VehicleControl", "tilt");// default 
     }
     public static void SetVehicleControl ( string newVal )
     {
