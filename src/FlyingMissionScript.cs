@@ -66,15 +66,15 @@ public class FlyingMissionScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // levelNo values 9, 10 and 11 run LevelSeven, LevelEight and LevelEleven. Any other value
+        // levelNo values 9, 10 and 11 run LevelNine, LevelTen and LevelEleven. Any other value
         // leaves playerTriggered set and nothing runs.
         if (playerTriggered && LevelManager._levelManager.levelState == LevelManager.LevelState.FlyingMission && levelNo == 9)
         {
-            LevelSeven();
+            LevelNine();
         }
         else if (playerTriggered && LevelManager._levelManager.levelState == LevelManager.LevelState.FlyingMission && levelNo == 10)
         {
-            LevelEight();
+            LevelTen();
         }
         else if (playerTriggered && LevelManager._levelManager.levelState == LevelManager.LevelState.FlyingMission && levelNo == 11)
         {
@@ -85,7 +85,7 @@ public class FlyingMissionScript : MonoBehaviour
     /// Starts the mission. The three variants differ only in the flying point they activate (1, 3
     /// or 2). Clearing playerTriggered first makes Update run this once.
     /// </summary>
-    void LevelSeven()
+    void LevelNine()
     {
         playerTriggered = false;
         LevelManager._levelManager.levelObjNo = levelNo;
@@ -122,7 +122,7 @@ public class FlyingMissionScript : MonoBehaviour
         particle.SetActive(false);
         objPanel.SetActive(true);
     }
-    void LevelEight()
+    void LevelTen()
     {
         playerTriggered = false;
         LevelManager._levelManager.levelObjNo = levelNo;
