@@ -189,14 +189,14 @@ public class checkPoint : MonoBehaviour
 
                 if (LevelManager._levelManager.police != null)
                 {
-                    GameObject[] player = GameObject.FindGameObjectsWithTag("Human");
-                    if (player != null)
+                    GameObject[] enemies = GameObject.FindGameObjectsWithTag("Human");
+                    if (enemies != null)
                     {
-                        foreach (var p in player)
+                        foreach (var enemy in enemies)
                         {
-                            if (p.gameObject.name == "Police(Clone)")
+                            if (enemy.gameObject.name == "Police(Clone)")
                             {
-                                Destroy(p, 0);
+                                Destroy(enemy, 0);
                             }
                         }
                     }
@@ -236,14 +236,14 @@ public class checkPoint : MonoBehaviour
 
                 if (LevelManager._levelManager.police != null)
                 {
-                    GameObject[] player = GameObject.FindGameObjectsWithTag("Human");
-                    if (player != null)
+                    GameObject[] enemies = GameObject.FindGameObjectsWithTag("Human");
+                    if (enemies != null)
                     {
-                        foreach (var p in player)
+                        foreach (var enemy in enemies)
                         {
-                            if (p.gameObject.name == "Police(Clone)")
+                            if (enemy.gameObject.name == "Police(Clone)")
                             {
-                                Destroy(p, 0);
+                                Destroy(enemy, 0);
                             }
                         }
                     }
@@ -283,14 +283,14 @@ public class checkPoint : MonoBehaviour
 
                 if (LevelManager._levelManager.police != null)
                 {
-                    GameObject[] player = GameObject.FindGameObjectsWithTag("Human");
-                    if (player != null)
+                    GameObject[] enemies = GameObject.FindGameObjectsWithTag("Human");
+                    if (enemies != null)
                     {
-                        foreach (var p in player)
+                        foreach (var enemy in enemies)
                         {
-                            if (p.gameObject.name == "Police(Clone)")
+                            if (enemy.gameObject.name == "Police(Clone)")
                             {
-                                Destroy(p, 0);
+                                Destroy(enemy, 0);
                             }
                         }
                     }
@@ -329,14 +329,14 @@ public class checkPoint : MonoBehaviour
 
                 if (LevelManager._levelManager.police != null)
                 {
-                    GameObject[] player = GameObject.FindGameObjectsWithTag("Human");
-                    if (player != null)
+                    GameObject[] enemies = GameObject.FindGameObjectsWithTag("Human");
+                    if (enemies != null)
                     {
-                        foreach (var p in player)
+                        foreach (var enemy in enemies)
                         {
-                            if (p.gameObject.name == "Police(Clone)")
+                            if (enemy.gameObject.name == "Police(Clone)")
                             {
-                                Destroy(p, 0);
+                                Destroy(enemy, 0);
                             }
                         }
                     }
@@ -367,14 +367,14 @@ public class checkPoint : MonoBehaviour
 
                 if (LevelManager._levelManager.police != null)
                 {
-                    GameObject[] player = GameObject.FindGameObjectsWithTag("Human");
-                    if (player != null)
+                    GameObject[] enemies = GameObject.FindGameObjectsWithTag("Human");
+                    if (enemies != null)
                     {
-                        foreach (var p in player)
+                        foreach (var enemy in enemies)
                         {
-                            if (p.gameObject.name == "Police(Clone)")
+                            if (enemy.gameObject.name == "Police(Clone)")
                             {
-                                Destroy(p, 0);
+                                Destroy(enemy, 0);
                             }
                         }
                     }
@@ -401,14 +401,14 @@ public class checkPoint : MonoBehaviour
 
                 if (LevelManager._levelManager.police != null)
                 {
-                    GameObject[] player = GameObject.FindGameObjectsWithTag("Human");
-                    if (player != null)
+                    GameObject[] enemies = GameObject.FindGameObjectsWithTag("Human");
+                    if (enemies != null)
                     {
-                        foreach (var p in player)
+                        foreach (var enemy in enemies)
                         {
-                            if (p.gameObject.name == "Police(Clone)")
+                            if (enemy.gameObject.name == "Police(Clone)")
                             {
-                                Destroy(p, 0);
+                                Destroy(enemy, 0);
                             }
                         }
                     }
@@ -435,14 +435,14 @@ public class checkPoint : MonoBehaviour
 
                 if (LevelManager._levelManager.police != null)
                 {
-                    GameObject[] player = GameObject.FindGameObjectsWithTag("Human");
-                    if (player != null)
+                    GameObject[] enemies = GameObject.FindGameObjectsWithTag("Human");
+                    if (enemies != null)
                     {
-                        foreach (var p in player)
+                        foreach (var enemy in enemies)
                         {
-                            if (p.gameObject.name == "Police(Clone)")
+                            if (enemy.gameObject.name == "Police(Clone)")
                             {
-                                Destroy(p, 0);
+                                Destroy(enemy, 0);
                             }
                         }
                     }
@@ -469,14 +469,14 @@ public class checkPoint : MonoBehaviour
 
                 if (LevelManager._levelManager.police != null)
                 {
-                    GameObject[] player = GameObject.FindGameObjectsWithTag("Human");
-                    if (player != null)
+                    GameObject[] enemies = GameObject.FindGameObjectsWithTag("Human");
+                    if (enemies != null)
                     {
-                        foreach (var p in player)
+                        foreach (var enemy in enemies)
                         {
-                            if (p.gameObject.name == "Police(Clone)")
+                            if (enemy.gameObject.name == "Police(Clone)")
                             {
-                                Destroy(p, 0);
+                                Destroy(enemy, 0);
                             }
                         }
                     }
