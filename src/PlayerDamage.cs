@@ -12,7 +12,7 @@ public class PlayerDamage : MonoBehaviour
     public GameObject arrow;
     public BoxCollider rightHandCollider, leftHandCollider, swordCollider;
     public SphereCollider rightFootCollider, leftFootCollider;
-    ThirdPersonUserControl tpcu;
+    ThirdPersonUserControl userControl;
     public GameObject SwordObj;
     bool once;
     // Start is called before the first frame update
@@ -23,7 +23,7 @@ public class PlayerDamage : MonoBehaviour
         // Attack colliders start off so idle contact deals no damage.
         DisableCollider();
         anim = GetComponent<Animator>();
-        tpcu = FindObjectOfType<ThirdPersonUserControl>();
+        userControl = FindObjectOfType<ThirdPersonUserControl>();
         arrow.SetActive(false);
     }
 
@@ -118,7 +118,7 @@ public class PlayerDamage : MonoBehaviour
         {
             playerHealth -= dmg;
 
-            if (anim.GetBool("OnGround") && tpcu.h == 0 && tpcu.v == 0)
+            if (anim.GetBool("OnGround") && userControl.h == 0 && userControl.v == 0)
             {
                 anim.SetTrigger("Hit");
 
