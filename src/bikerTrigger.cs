@@ -5,7 +5,7 @@ public class bikerTrigger : MonoBehaviour
     BikeComponents bc;
 
     public AIVehicle m_AIVehcle;
-    bool killcount;
+    bool killCounted;
     // Use this for initialization
     void Start()
     {
@@ -29,12 +29,12 @@ public class bikerTrigger : MonoBehaviour
                     r.isKinematic = false;
                     r.AddForce(new Vector3(50, 0, 0), ForceMode.Impulse);
                 }
-                Collider[] c = gameObject.transform.GetComponentsInChildren<Collider>();
-                foreach (var cob in c)
+                Collider[] colliders = gameObject.transform.GetComponentsInChildren<Collider>();
+                foreach (var childCollider in colliders)
                 {
-                    cob.enabled = true;
+                    childCollider.enabled = true;
                 }
-                if (!killcount)
+                if (!killCounted)
                 {
                     if (LevelManager._levelManager.levelState == LevelManager.LevelState.Default)
                     {
@@ -45,7 +45,7 @@ public class bikerTrigger : MonoBehaviour
                     {
                         LevelManager._levelManager.rampage_Counter++;
                     }
-                    killcount = true;
+                    killCounted = true;
                 }
                 if (Constants.isSoundOn())
                 {
