@@ -547,7 +547,7 @@ public class LevelManager : MonoBehaviour
 
         if (policeMan != null)
         {
-            police = (GameObject)GameObject.Instantiate(policeMan, policeManInst[rPos].transform.position, policeManInst[rPos].transform.rotation);
+            police = GameObject.Instantiate(policeMan, policeManInst[rPos].transform.position, policeManInst[rPos].transform.rotation);
             print("Police Activate");
             _levelManager.isDead = false;
         }

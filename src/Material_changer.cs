@@ -10,7 +10,7 @@ public class Material_changer : MonoBehaviour
     {
         for(int i= 0;i < MateriaList.Length;i++)
         {
-            MateriaList[i].GetComponent<MeshRenderer>().material = matList[index];
+            MateriaList[i].material = matList[index];
         }
     }
 

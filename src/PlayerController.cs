@@ -148,7 +148,7 @@ public class PlayerController : MonoBehaviour
         {
             GameObject starParticle = Instantiate(starParticlesEffect);
             starParticle.transform.position = coll.gameObject.transform.position;
-            Destroy(coll.gameObject.transform.transform.parent.gameObject);
+            Destroy(coll.gameObject.transform.parent.gameObject);
 
 
             print("star collide");

@@ -119,7 +119,7 @@ public class UIManager : MonoBehaviour
         {
             localtasktimer -= Time.deltaTime;
             TimeSpan time = TimeSpan.FromSeconds(localtasktimer);
-            eachTaskTimer_txt.text = "" + string.Format("{0:D2}h:{1:D2}m:{2:D2}s", time.Hours, time.Minutes, time.Seconds);
+            eachTaskTimer_txt.text = string.Format("{0:D2}h:{1:D2}m:{2:D2}s", time.Hours, time.Minutes, time.Seconds);
             eachTaskTimer_txt.color = Color.green;
             
             PopUpShow_TaskDesciptionPanel(1, TaskDescriptionList[counterOfTaskDone]);
@@ -196,7 +196,7 @@ public class UIManager : MonoBehaviour
     {
         print("index = " + counterOfTaskDone);
 
-        gameTotalTask_txt.text = "" + val;
+        gameTotalTask_txt.text = val;
         gameTotalTask_txt.color = Color.white;
     }
     //-------Delay Popups------
