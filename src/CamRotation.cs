@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class CamRotation : MonoBehaviour
 {
-    private GameObject cube;
     public Transform center;
     public Vector3 axis = Vector3.up;
     public Vector3 desiredPosition;
@@ -13,8 +12,6 @@ public class CamRotation : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        cube = center.gameObject;
-        center = cube.transform;
         transform.position = (transform.position - center.position).normalized * radius + center.position;
     }
 

@@ -50,9 +50,7 @@ public class LevelSelection : MonoBehaviour
     }
     public static int GetTotalUnlockLevels()
     {
-        int unLockLevels;
-        unLockLevels = PlayerPrefs.GetInt("MissionMode_" + UIController.SelectedMissionMode);
-        return unLockLevels;
+        return PlayerPrefs.GetInt("MissionMode_" + UIController.SelectedMissionMode);
     }
     public static void SetTotalUnlockLevels()
     {
@@ -60,10 +58,7 @@ public class LevelSelection : MonoBehaviour
         {
             if (UIController.SelectedLevel == GetTotalUnlockLevels())
             {
-                int unLockLevels;
-                unLockLevels = GetTotalUnlockLevels();
-                unLockLevels++;
-                PlayerPrefs.SetInt("MissionMode_" + UIController.SelectedMissionMode, unLockLevels);
+                PlayerPrefs.SetInt("MissionMode_" + UIController.SelectedMissionMode, GetTotalUnlockLevels() + 1);
             }
         }
 
@@ -72,20 +67,14 @@ public class LevelSelection : MonoBehaviour
 
     public static int GetTotalStarsInEachLevel(int levelno)
     {
-        int totalStars;
-        totalStars = PlayerPrefs.GetInt("MissionModeStars_" + UIController.SelectedMissionMode + "_" + levelno, 0);
-
-        return totalStars;
+        return PlayerPrefs.GetInt("MissionModeStars_" + UIController.SelectedMissionMode + "_" + levelno, 0);
 
     }
     public static void SetTotalStarsInEachLevel(int newVal)
     {
         if (UIController.LevelStar > GetTotalStarsInEachLevel(UIController.SelectedLevel))
         {
-            int totalStars;
-            totalStars = GetTotalStarsInEachLevel(UIController.SelectedLevel);
-
-            totalStars += newVal;
+            int totalStars = GetTotalStarsInEachLevel(UIController.SelectedLevel) + newVal;
             if (totalStars > 3)
             {
                 totalStars = 3;
@@ -134,8 +123,7 @@ public class LevelSelection : MonoBehaviour
             {
                 LocalCounter++;
             }
-            starUnlock = i + 1;
-            starUnlock = GetTotalStarsInEachLevel(starUnlock);
+            starUnlock = GetTotalStarsInEachLevel(i + 1);
 
             for (int j = 0; j < starUnlock; j++)
             {

@@ -21,7 +21,7 @@ public class PickUpManager : MonoBehaviour
     /// </summary>
     public void CashPickUpSpawer(Transform tr)
     {
-        GameObject go = Instantiate(cashPickUp, tr.position, tr.rotation);
+        Instantiate(cashPickUp, tr.position, tr.rotation);
     }
 
     /// <summary>
