@@ -9,7 +9,7 @@ public class LevelSelection : MonoBehaviour
     public GameObject Loading;
     public GameObject[] levelList;
     public Sprite[] LevelImgList;
-    private int LocalCounter;
+    private int levelImgIndex;
     public GameObject[] totalObjectivesList;
     private int[] EasyModeNoOfTask = new int[10] { 1, 2, 2, 2, 2, 2, 3, 3, 3, 3 };
     private int[] MediumModeNoOfTask = new int[10] { 2, 2, 3, 3, 3, 3, 4, 4, 4, 4 };
@@ -108,20 +108,20 @@ public class LevelSelection : MonoBehaviour
 
         unLockLevels = GetTotalUnlockLevels();
         DisableAllStars();
-        LocalCounter = 0;
+        levelImgIndex = 0;
         for (int i = 0; i < unLockLevels; i++)
         {
-            levelList[i].GetComponent<Image>().sprite = LevelImgList[LocalCounter];
+            levelList[i].GetComponent<Image>().sprite = LevelImgList[levelImgIndex];
             levelList[i].GetComponent<Button>().interactable = true;
             levelList[i].GetComponent<Image>().SetNativeSize();
 
-            if (LocalCounter == 2)
+            if (levelImgIndex == 2)
             {
-                LocalCounter = 0;
+                levelImgIndex = 0;
             }
             else
             {
-                LocalCounter++;
+                levelImgIndex++;
             }
             starUnlock = GetTotalStarsInEachLevel(i + 1);
 
@@ -186,20 +186,20 @@ public class LevelSelection : MonoBehaviour
     }
     void LevelObjectiveDescription(int val)
     {
-        int no=0;
+        int noOfTask = 0;
         if (UIController.SelectedMissionMode == 1)
         {
-            no = EasyModeNoOfTask[val - 1];
+            noOfTask = EasyModeNoOfTask[val - 1];
 
         }
        else if (UIController.SelectedMissionMode == 2)
         {
-            no = MediumModeNoOfTask[val - 1];
+            noOfTask = MediumModeNoOfTask[val - 1];
 
         }
        else if (UIController.SelectedMissionMode == 3)
         {
-            no = HardModeNoOfTask[val - 1];
+            noOfTask = HardModeNoOfTask[val - 1];
 
         }
         for (int i = 0; i < totalObjectivesList.Length; i++)
@@ -207,7 +207,7 @@ public class LevelSelection : MonoBehaviour
             totalObjectivesList[i].SetActive(false);
             
         }
-        for (int i = 0; i < no; i++)
+        for (int i = 0; i < noOfTask; i++)
         {
             totalObjectivesList[i].SetActive(true);
            
